@@ -7,7 +7,6 @@ using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
 using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Properties;
-using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Logic;
 using LORVAVEX.MINETRA.CoreFoundation.eCORE.LogicLayer;
 using System.Data.SqlClient;
 

@@ -6,12 +6,11 @@ using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
 using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Properties;
-using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Logic;
 using LORVAVEX.MINETRA.CoreFoundation.eCORE.LogicLayer;
 
 namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
 {
-    class CLS_FacturasNoContabilizadasDAL
+    public class CLS_FacturasNoContabilizadasDAL
     {
         /// <summary>
         /// Returns one page of invoices not yet booked and fills in the month-name columns for each

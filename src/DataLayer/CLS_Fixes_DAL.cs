@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 
-using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Logic;
 using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Properties;
 using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.DataAccess;

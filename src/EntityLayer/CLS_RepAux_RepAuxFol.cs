@@ -86,4 +86,12 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.EntityLayer
         public decimal TipCambio { get; set; } //0
         public String NumPoliza { get; set; } //0
     }
+
+    public class CLS_RepAux_ComprNalOtr
+    {
+    }
+
+    public class CLS_RepAux_CompExt
+    {
+    }
 }

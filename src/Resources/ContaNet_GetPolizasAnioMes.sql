@@ -1,0 +1,3 @@
+SELECT P.NUM_DOC, P.NumUnIdenPol, P.Fecha, P.Concepto, P.NumCta, P.Debe, P.Haber, P.UUID_CFDI AS UUID
+FROM ContaNET_NewPolizasSAT P
+WHERE P.NUM_DOC > 0 AND P.ANIOPERIODO = @ANIO AND P.MESPERIODO = @MES;
