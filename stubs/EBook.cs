@@ -107,12 +107,6 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer
             if (!Subconjuntos.ContainsKey(subsetName)) Subconjuntos[subsetName] = fields;
             return Subconjuntos.Keys.ToList().IndexOf(subsetName) + 1;
         }
-
-        public string[] GetSubsetFields(string subsetName)
-        {
-            string[] fields;
-            return Subconjuntos.TryGetValue(subsetName, out fields) ? fields : null;
-        }
     }
 }
 

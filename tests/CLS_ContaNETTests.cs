@@ -47,6 +47,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.Tests
         {
             var names = new CLS_ContaNET().GetDefaultBookStruct().Select(b => b.Book.Name).ToList();
 
+            Assert.Equal(21, names.Count);
             Assert.Equal(names.Count, names.Distinct(StringComparer.OrdinalIgnoreCase).Count());
             Assert.Contains("ContaNET_CatalogoSAT", names);
             Assert.Contains("ContaNET_CuentasIngreso", names);

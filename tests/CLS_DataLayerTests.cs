@@ -55,9 +55,11 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.Tests
             facturas.Columns.Add("FECHAFACTURACION", typeof(DateTime));
             facturas.Rows.Add("A1B2", "", "", new DateTime(2024, 3, 2), new DateTime(2024, 2, 28));
             SqlHelper.PonerResultado("SP_Historico_Facturas_NoContabilizadas_Detalles", facturas);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
 
             DataTable result = new CLS_FacturasNoContabilizadasDAL().ObtenerFacturasNoContabilizadas(2024, 3, true, "XML", 50, 1);
+            Thread.CurrentThread.CurrentCulture = culture;
 
             var call = SqlHelper.Ejecuciones(SystemConnection).Single();
             Assert.Equal("SP_Historico_Facturas_NoContabilizadas_Detalles", call.Texto);
