@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer;
 using LORVAVEX.MINETRA.Satelites.ContaNET.Core.Properties;
@@ -44,6 +45,23 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.Tests
             var batch = SqlHelper.Ejecuciones(Proyecto).Single().Texto;
             Assert.StartsWith(string.Join(Environment.NewLine, "DECLARE @ANIO INT;", "SET @ANIO = 2024;", "DECLARE @MES INT;", "SET @MES = 3;"), batch);
             Assert.Contains(Resources.ContaNet_GetPolizasAnioMes, batch);
+        }
+
+        [Fact]
+        public void Cargar_Polizas_UUID_SinProcedimiento_UnInsertPorCadaMilRenglones()
+        {
+            var uuids = new DataTable();
+            uuids.Columns.Add("UUID");
+            var dal = new CLS_CargarFacturas_DAL();
+            dal.Cargar_Polizas_UUID(uuids, Proyecto);
+            for (int i = 0; i < 1001; i++) uuids.Rows.Add("UUID" + i);
+
+            dal.Cargar_Polizas_UUID(uuids, Proyecto);
+
+            var batches = SqlHelper.Ejecuciones(Proyecto).Select(x => x.Texto).ToList();
+            Assert.DoesNotContain("VALUES", batches[0]);
+            Assert.Equal(2, Regex.Matches(batches[1], "INSERT INTO @Tabla").Count);
+            Assert.Contains("('UUID999')" + Environment.NewLine + "INSERT INTO @Tabla (UUID) VALUES " + Environment.NewLine + "('UUID1000')", batches[1]);
         }
 
         [Fact]

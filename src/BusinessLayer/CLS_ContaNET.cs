@@ -586,13 +586,12 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 {
                     if (_info.ImageName != _bgImageName)
                     {
-                        // The current image is dropped when its name is a case-insensitive
-                        // substring of one of these names after trimming. Because Contains is
-                        // used, a short name such as "png" also matches.
+                        // The current image is dropped when its name, after trimming, contains
+                        // one of these names, ignoring case.
                         string[] noDeseados = { "minetra.jpg", "FondoContanet1.png", "ContaNet-background.png" };
                         // ImageName is not null or whitespace at this point, so the Trim call on
                         // it cannot fail.
-                        if (Array.Exists(noDeseados, x => x.Trim().ToUpper().Contains(_info.ImageName.Trim().ToUpper()))) _useAppImage = false;
+                        if (Array.Exists(noDeseados, x => _info.ImageName.Trim().ToUpper().Contains(x.Trim().ToUpper()))) _useAppImage = false;
                     }
                 }
 
@@ -721,9 +720,8 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 // rows or no "Message" column, the exception is swallowed and no event fires.
                 DataTable dt = this.ProgressTable;
                 dt.Rows[0]["Message"] = message;
-                // Subscribers receive null as the event argument, so they have to read the message
-                // from ProgressTable instead.
-                OnStatusMessageChange?.Invoke(this, null);
+                // Subscribers receive the message as the event argument.
+                OnStatusMessageChange?.Invoke(this, message);
             }
             catch
             {

@@ -171,24 +171,23 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                 else
                 {
                     // Without the procedure, the UUIDs are copied into a table variable through
-                    // one multi-row INSERT.
+                    // multi-row INSERTs of at most 1000 rows, the limit of one VALUES list.
                     StringBuilder query = new StringBuilder();
                     query.AppendLine("DECLARE @Tabla ParametroTableType;");
-                    // If the table has no rows, this VALUES clause is left empty and the batch
-                    // fails; the catch below reports it.
-                    query.AppendLine("INSERT INTO @Tabla (UUID) VALUES ");
-                    bool firstRow = true;
+                    // If the table has no rows, no INSERT is written and the table variable
+                    // stays empty.
+                    int filas = 0;
                     foreach (DataRow row in PolizasSinFacturaTable.Rows)
                     {
-                        // Commas go before every row except the first, so no trailing comma is
-                        // produced.
-                        if (!firstRow)
+                        // Each run of 1000 rows opens its own INSERT; commas go before every other
+                        // row, so no trailing comma is produced.
+                        if (filas++ % 1000 != 0)
                         {
                             query.Append(",");
                         }
                         else
                         {
-                            firstRow = false;
+                            query.AppendLine("INSERT INTO @Tabla (UUID) VALUES ");
                         }
                         query.AppendLine("(" + "'" + Funciones.sqlEscape(row["UUID"].ToString()) + "'" + ")");
                     }
@@ -275,20 +274,19 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                 }
                 else
                 {
-                    // An empty table produces an INSERT with no rows, and the batch then fails.
+                    // An empty table writes no INSERT; each run of 1000 rows opens its own.
                     StringBuilder query = new StringBuilder();
                     query.AppendLine("DECLARE @Tabla ParametroTableType;");
-                    query.AppendLine("INSERT INTO @Tabla (UUID) VALUES ");
-                    bool firstRow = true;
+                    int filas = 0;
                     foreach (DataRow row in facturasSinPolizaTable.Rows)
                     {
-                        if (!firstRow)
+                        if (filas++ % 1000 != 0)
                         {
                             query.Append(",");
                         }
                         else
                         {
-                            firstRow = false;
+                            query.AppendLine("INSERT INTO @Tabla (UUID) VALUES ");
                         }
                         query.AppendLine("(" + "'" + Funciones.sqlEscape(row["UUID"].ToString()) + "'" + ")");
                     }

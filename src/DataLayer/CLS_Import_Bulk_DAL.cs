@@ -58,9 +58,9 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                 using (SqlConnection cn = new SqlConnection(this.connectionString))
                 {
                     cn.Open();
-                    // Negates NUM_DOC for every row in the period; rows already negated flip back
-                    // to positive.
-                    string query = string.Format("UPDATE {0} SET NUM_DOC = NUM_DOC * -1 WHERE MESPERIODO = '{1}' AND ANIOPERIODO ='{2}'", this.BookTable, mes, anio);
+                    // Negates NUM_DOC for every positive row in the period; rows already negated
+                    // stay negative.
+                    string query = string.Format("UPDATE {0} SET NUM_DOC = NUM_DOC * -1 WHERE NUM_DOC > 0 AND MESPERIODO = '{1}' AND ANIOPERIODO ='{2}'", this.BookTable, mes, anio);
                     using (SqlCommand cmd = new SqlCommand(query, cn))
                     {
                         cmd.ExecuteNonQuery();
@@ -90,15 +90,16 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                         copy.WriteToServer(table);
                     }
                     int foltemplate = 0;
-                    // If no active block is found, or the value does not parse, the folio stays 0
-                    // and no numbering happens.
+                    // If no active block is found, or the value does not parse, the folio stays 0;
+                    // a block just configured also starts at 0.
                     int.TryParse(SqlHelper.ExecuteScalar("DECLARE @FOL_ACT INT = 0 SELECT TOP 1 @FOL_ACT  = FOL_ACT FROM DBCONF_BLOQ WHERE DES_BLOQ = 'ContaNET_NewPolizasSAT' AND ESTATUS = 'A' SELECT @FOL_ACT", this.connectionString)?.ToString(), out foltemplate);
                     int cve_bloq = 0;
                     int.TryParse(SqlHelper.ExecuteScalar("SELECT TOP 1 CVE_BLOQ FROM DBCONF_BLOQ WHERE DES_BLOQ = 'ContaNET_NewPolizasSAT' AND ESTATUS = 'A'", this.connectionString)?.ToString(), out cve_bloq);
 
                     var usuario = gUsuario.Login;
 
-                    if (foltemplate > 0)
+                    // Numbering happens only when an active block was found.
+                    if (cve_bloq > 0)
                     {
                         var query = string.Format("DECLARE @NUM_DOC NUMERIC; SET @NUM_DOC = {0} ", foltemplate)
                             + string.Format("UPDATE {0} SET @NUM_DOC = NUM_DOC = @NUM_DOC + 1, USUARIO = '{1}', CVE_BLOQ = {2} WHERE NUM_DOC IS NULL", this.BookTable, Funciones.sqlEscape(usuario), cve_bloq);

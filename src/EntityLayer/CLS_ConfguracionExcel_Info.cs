@@ -38,10 +38,12 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.EntityLayer
                     // XmlSerializer maps public fields and settable properties, so renaming
                     // Configuraciones or the column properties breaks reading files saved earlier.
                     var serializer = new XmlSerializer(typeof(CLS_ConfguracionExcel_Info));
-                    var streamReader = new StreamReader(PathFileNameConfig);
-                    CLS_ConfguracionExcel_Info resto = (CLS_ConfguracionExcel_Info)serializer.Deserialize(streamReader);
-                    streamReader.Close();
-                    return resto;
+                    using (var streamReader = new StreamReader(PathFileNameConfig))
+                    {
+                        CLS_ConfguracionExcel_Info resto = (CLS_ConfguracionExcel_Info)serializer.Deserialize(streamReader);
+                        streamReader.Close();
+                        return resto;
+                    }
                 }
                 return new CLS_ConfguracionExcel_Info();
             }
