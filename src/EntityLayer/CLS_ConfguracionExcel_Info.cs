@@ -40,9 +40,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.EntityLayer
                     var serializer = new XmlSerializer(typeof(CLS_ConfguracionExcel_Info));
                     using (var streamReader = new StreamReader(PathFileNameConfig))
                     {
-                        CLS_ConfguracionExcel_Info resto = (CLS_ConfguracionExcel_Info)serializer.Deserialize(streamReader);
-                        streamReader.Close();
-                        return resto;
+                        return (CLS_ConfguracionExcel_Info)serializer.Deserialize(streamReader);
                     }
                 }
                 return new CLS_ConfguracionExcel_Info();
