@@ -217,8 +217,8 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 var CFG_BAL = new CLS_GeneralConfigBAL();
                 bookStruct.Add(CFG_BAL.GetBookStructure(m_AssemblyName));
 
-                var CodAgrupadorPolizasSAT_BAL = new CLS_CodAgrupadorCuentasSAT_BAL();
-                bookStruct.Add(CodAgrupadorPolizasSAT_BAL.GetBookStructure(m_AssemblyName));
+                var CodAgrupadorCuentasSAT_BAL = new CLS_CodAgrupadorCuentasSAT_BAL();
+                bookStruct.Add(CodAgrupadorCuentasSAT_BAL.GetBookStructure(m_AssemblyName));
 
                 var TipoPolizaSAT_BAL = new CLS_TipoPolizaSAT_BAL();
                 bookStruct.Add(TipoPolizaSAT_BAL.GetBookStructure(m_AssemblyName));
@@ -226,14 +226,14 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 var _Moneda_BAL = new CLS_Moneda_BAL();
                 bookStruct.Add(_Moneda_BAL.GetBookStructure(m_AssemblyName));
 
-                var _Metodo_pago_BAL1 = new CLS_MetodoPago_BAL();
-                bookStruct.Add(_Metodo_pago_BAL1.GetBookStructure(m_AssemblyName));
+                var _MetodoPago_BAL = new CLS_MetodoPago_BAL();
+                bookStruct.Add(_MetodoPago_BAL.GetBookStructure(m_AssemblyName));
 
                 var CertificadoBAL = new LORVAVEX.MINETRA.Satelites.Facturak.CLS_CertificadoBAL();
                 bookStruct.Add(CertificadoBAL.GetCertificateBookStructure(m_AssemblyName));
 
-                var _elCielo = new CLS_BitacoraGeneracionBAL();
-                bookStruct.Add(_elCielo.GetBookStructure(m_AssemblyName));
+                var _bitacoraGeneracionBAL = new CLS_BitacoraGeneracionBAL();
+                bookStruct.Add(_bitacoraGeneracionBAL.GetBookStructure(m_AssemblyName));
 
                 var _auxiliarDeFoliosBAL = new CLS_AuxiliarDeFoliosBAL();
                 bookStruct.Add(_auxiliarDeFoliosBAL.GetBookStructure(m_AssemblyName));
@@ -241,8 +241,8 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 var _auxiliarDeCuentasBAL = new CLS_AuxiliarDeCuentasBAL();
                 bookStruct.Add(_auxiliarDeCuentasBAL.GetBookStructure(m_AssemblyName));
 
-                var _clC_CompaniaBAL = new CLS_CompaniaBAL();
-                bookStruct.Add(_clC_CompaniaBAL.GetCompanyInfoBookStructure(m_AssemblyName));
+                var _companiaBAL = new CLS_CompaniaBAL();
+                bookStruct.Add(_companiaBAL.GetCompanyInfoBookStructure(m_AssemblyName));
 
                 var _ContaNETConfiguration_BAL = new CLS_GeneralConfigLORVAVEX_PELRETIA_BAL();
                 bookStruct.Add(_ContaNETConfiguration_BAL.GetBookStructure(this.GetAssemblyName()));
@@ -551,8 +551,8 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 var _moneda = new CLS_Moneda_BAL();
                 _moneda.InsertarRegistrosDefault();
 
-                var m_Metodo_pago = new CLS_MetodoPago_BAL();
-                m_Metodo_pago.InsertarRegistrosDefault();
+                var _metodoPago = new CLS_MetodoPago_BAL();
+                _metodoPago.InsertarRegistrosDefault();
 
             }
             catch (Exception e)
