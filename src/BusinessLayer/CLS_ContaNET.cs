@@ -308,7 +308,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
         private void VerifyDefaultSubset()
         {
             var _CuentasIngreso_BAL = new CLS_CuentasIngreso_BAL(); 
-            _CuentasIngreso_BAL.GetOrCreateSubsetCuentasIngreso(); ;
+            _CuentasIngreso_BAL.GetOrCreateSubsetCuentasIngreso();
         }
 
 
@@ -383,12 +383,12 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 // "DLL" options launch DefaultWinFormsDLL with an argument string; the trailing
                 // token (for example CN06) differs for each option, while &USR and &PASS are
                 // placeholders in the same argument string.
-                var _menuId0501010002a = _menuBAL.CreateMenuOption("0502010003", _menuId0501010002, "Configuración General", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN06", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Properties_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501010002c = _menuBAL.CreateMenuOption("0502010004", _menuId0501010002, "Configuración General (INVERT)", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN22", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Properties_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501010002a = _menuBAL.CreateMenuOption("0502010003", _menuId0501010002, "Configuración General", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN06", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Properties_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501010002c = _menuBAL.CreateMenuOption("0502010004", _menuId0501010002, "Configuración General (INVERT)", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN22", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Properties_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
                 //---------------------->>>>>>   CAT
                 var _menuId0501010005 = _menuBAL.CreateMenuItem("0501010005", _menuId0501010001, "Configuración Básica", "", m_AssemblyName);
-                var _menuId0501010005AXml = _menuBAL.CreateMenuOption("0502010006", _menuId0501010005, "Configuración de Certificado", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CNCC", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Customization_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501010005AXml = _menuBAL.CreateMenuOption("0502010006", _menuId0501010005, "Configuración de Certificado", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CNCC", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Customization_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
                 // "REPORTE" options store the report id looked up by name, so the report has to be
                 // created earlier by verifyDefaultReport or the account-system setup.
@@ -420,20 +420,20 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 //---------------------->>>>>>   MENSUAL
                 var _menuId0501020016 = _menuBAL.CreateMenuItem("0501020016", _menuId0501020014, "Mensual", "", m_AssemblyName);
 
-                var _menuId0501020016AXA = _menuBAL.CreateMenuOption("0502030017", _menuId0501020016, "Auditoria ContaNET vs AuditaNET", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN08", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.pic_balance, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXA = _menuBAL.CreateMenuOption("0502030017", _menuId0501020016, "Auditoria ContaNET vs AuditaNET", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN08", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.pic_balance, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 var _menuId0501020016AXCV = _menuBAL.CreateMenuOption("0502030018", _menuId0501020016, "Válidador Pólizas vs Balanza", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CNVA", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.CheckBox2_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXD = _menuBAL.CreateMenuOption("0502020019", _menuId0501020016, "Importar Layouts XLS (CT y BL)", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN18", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SpreadSheet_Add, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXE = _menuBAL.CreateMenuOption("0502020020", _menuId0501020016, "Importar Layouts XLS (PL)", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN19", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SpreadSheet_Add, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXBB = _menuBAL.CreateMenuOption("0502020021", _menuId0501020016, "Generar Archivos XML SAT", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN03", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.ExportToXML_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXC = _menuBAL.CreateMenuOption("0502020022", _menuId0501020016, "Auxiliar de Folios Zalbeno", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN05", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Drive_USB_Connected, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXD = _menuBAL.CreateMenuOption("0502020019", _menuId0501020016, "Importar Layouts XLS (CT y BL)", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN18", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SpreadSheet_Add, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXE = _menuBAL.CreateMenuOption("0502020020", _menuId0501020016, "Importar Layouts XLS (PL)", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN19", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SpreadSheet_Add, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXBB = _menuBAL.CreateMenuOption("0502020021", _menuId0501020016, "Generar Archivos XML SAT", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN03", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.ExportToXML_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXC = _menuBAL.CreateMenuOption("0502020022", _menuId0501020016, "Auxiliar de Folios Zalbeno", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN05", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Drive_USB_Connected, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 // "TABLA" and "BOOK" options store a book id looked up by name through CLS_Book.
                 var _menuId0501020016AXG = _menuBAL.CreateMenuOption("0502020023", _menuId0501020016, "Ver Catálogo de Cuentas", "", "TABLA"
                      , CLSbook.GetId("ContaNET_CatalogoSAT")
                     , LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.File_Documents_Search, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
                 var _menuId0501020016AXF1 = _menuBAL.CreateMenuOption("0502020024", _menuId0501020016, "Captura de Años", "", "BOOK", CLSbook.GetId("anios"), LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SwitchTimeScalesTo_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXH = _menuBAL.CreateMenuOption("0502020025", _menuId0501020016, "Administrador de Importaciones (INVERT)", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN26", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Cabinet_2_Check, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                var _menuId0501020016AXI = _menuBAL.CreateMenuOption("0502020026", _menuId0501020016, "Asignación de UUID a pólizas", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CNAU2", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.ViewMergedData_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXH = _menuBAL.CreateMenuOption("0502020025", _menuId0501020016, "Administrador de Importaciones (INVERT)", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN26", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Cabinet_2_Check, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501020016AXI = _menuBAL.CreateMenuOption("0502020026", _menuId0501020016, "Asignación de UUID a pólizas", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CNAU2", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.ViewMergedData_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 //---------------------->>>>>>   REPORTES
 
                 var _menuId0501030027 = _menuBAL.CreateMenuItem("0501030027", _menuId0501000000, "Reportes", "", m_AssemblyName);
@@ -442,7 +442,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
 
                 var _menuId0501030027_1AXB = _menuBAL.CreateMenuOption("0502030029", _menuId0501030027, "Libro de Pólizas", "", "REPORTE", _reportBAL.GetId("ContaNET_Polizas"), LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.SubtotalsPivotTable_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
-                var _menuId0501030027_1AXC = _menuBAL.CreateMenuOption("0502030030", _menuId0501030027, "Facturas no Contabilizadas.", "", "DLL", string.Format("{0}", DefaultWinFormsDLL), "&USR &PASS CN21", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Database_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501030027_1AXC = _menuBAL.CreateMenuOption("0502030030", _menuId0501030027, "Facturas no Contabilizadas.", "", "DLL", DefaultWinFormsDLL, "&USR &PASS CN21", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Database_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
                 var _menuId0501030027_1AXD = _menuBAL.CreateMenuOption("0502030031", _menuId0501030027, "ERP Balanza. Balance general", "", "REPORTE", new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.CLS_ReportBAL().GetId("InfoSAT_ERP_cxcBalanceGeneral")
                     , LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Data_3_Information_1, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
@@ -521,7 +521,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.BusinessLayer
                 //---------------------->>>>>>   PROCESOS
                 var _menuId0501040055 = _menuBAL.CreateMenuItem("0501040055", _menuId0501000000, "Procesos", "", m_AssemblyName);
                 // This option launches the executable, not the DLL, with the CN00 argument.
-                var _menuId0501040055AX = _menuBAL.CreateMenuOption("0502040056", _menuId0501040055, "Verificación de tablas.", "", "EXE", string.Format("{0}", m_DefaultContaNetExe), "&USR &PASS CN00", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Database_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                var _menuId0501040055AX = _menuBAL.CreateMenuOption("0502040056", _menuId0501040055, "Verificación de tablas.", "", "EXE", m_DefaultContaNetExe, "&USR &PASS CN00", LORVAVEX.PROCNASA.BusinessLayer.CLS_Image.ConvertImageToByteArray(Properties.Resources.Database_32x32, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
 
 
             }
