@@ -89,10 +89,10 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                         copy.DestinationTableName = this.BookTable;
                         copy.WriteToServer(table);
                     }
-                    int foltemplate = 0;
+                    int folioActual = 0;
                     // If no active block is found, or the value does not parse, the folio stays 0;
                     // a block just configured also starts at 0.
-                    int.TryParse(SqlHelper.ExecuteScalar("DECLARE @FOL_ACT INT = 0 SELECT TOP 1 @FOL_ACT  = FOL_ACT FROM DBCONF_BLOQ WHERE DES_BLOQ = 'ContaNET_NewPolizasSAT' AND ESTATUS = 'A' SELECT @FOL_ACT", this.connectionString)?.ToString(), out foltemplate);
+                    int.TryParse(SqlHelper.ExecuteScalar("DECLARE @FOL_ACT INT = 0 SELECT TOP 1 @FOL_ACT  = FOL_ACT FROM DBCONF_BLOQ WHERE DES_BLOQ = 'ContaNET_NewPolizasSAT' AND ESTATUS = 'A' SELECT @FOL_ACT", this.connectionString)?.ToString(), out folioActual);
                     int cve_bloq = 0;
                     int.TryParse(SqlHelper.ExecuteScalar("SELECT TOP 1 CVE_BLOQ FROM DBCONF_BLOQ WHERE DES_BLOQ = 'ContaNET_NewPolizasSAT' AND ESTATUS = 'A'", this.connectionString)?.ToString(), out cve_bloq);
 
@@ -101,18 +101,18 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                     // Numbering happens only when an active block was found.
                     if (cve_bloq > 0)
                     {
-                        var query = string.Format("DECLARE @NUM_DOC NUMERIC; SET @NUM_DOC = {0} ", foltemplate)
+                        var query = string.Format("DECLARE @NUM_DOC NUMERIC; SET @NUM_DOC = {0} ", folioActual)
                             + string.Format("UPDATE {0} SET @NUM_DOC = NUM_DOC = @NUM_DOC + 1, USUARIO = '{1}', CVE_BLOQ = {2} WHERE NUM_DOC IS NULL", this.BookTable, Funciones.sqlEscape(usuario), cve_bloq);
 
                         SqlHelper.ExecuteNonQuery(query, this.connectionString);
 
                         // ABS is used so that negated folios still count when the highest folio is
                         // read back.
-                        int.TryParse(SqlHelper.ExecuteScalar("DECLARE @NUM_DOC INT SELECT TOP 1 @NUM_DOC = MAX(ABS(NUM_DOC)) FROM " + BookTable + " SELECT @NUM_DOC", this.connectionString)?.ToString(), out foltemplate);
+                        int.TryParse(SqlHelper.ExecuteScalar("DECLARE @NUM_DOC INT SELECT TOP 1 @NUM_DOC = MAX(ABS(NUM_DOC)) FROM " + BookTable + " SELECT @NUM_DOC", this.connectionString)?.ToString(), out folioActual);
                     }
                     // This runs even when no numbering took place, writing the current folio back
                     // to the block.
-                    SqlHelper.ExecuteNonQuery(string.Format("UPDATE DBCONF_BLOQ SET FOL_ACT = {0} WHERE CVE_BLOQ = {1}", foltemplate, cve_bloq), this.connectionString);
+                    SqlHelper.ExecuteNonQuery(string.Format("UPDATE DBCONF_BLOQ SET FOL_ACT = {0} WHERE CVE_BLOQ = {1}", folioActual, cve_bloq), this.connectionString);
                 
 
                 }
