@@ -81,7 +81,7 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.DataLayer
                 query.AppendFormat(template, "dbDBFILE01", "DESCCT01", 100);
                 query.AppendFormat(template, "dbRibbonConfiguration", "Description", 100);
 
-                DataTable result = SqlHelper.ExecuteDatatable(query.ToString(), CONFIG.EstuderConnectionString);
+                SqlHelper.ExecuteDatatable(query.ToString(), CONFIG.EstuderConnectionString);
             }
             catch (Exception _Ex)
             {

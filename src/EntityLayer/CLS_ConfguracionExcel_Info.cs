@@ -60,10 +60,10 @@ namespace LORVAVEX.MINETRA.Satelites.ContaNET.Core.EntityLayer
                 var serializer = new XmlSerializer(typeof(CLS_ConfguracionExcel_Info));
                 // File.Create truncates an existing file first, so a failure during Serialize can
                 // leave a partial or empty configuration on disk.
-                FileStream streamReader = File.Create(PathFileNameConfig);
-                serializer.Serialize(streamReader, config);
+                FileStream fileStream = File.Create(PathFileNameConfig);
+                serializer.Serialize(fileStream, config);
 
-                streamReader.Close();
+                fileStream.Close();
 
             }
             catch (Exception ex)
